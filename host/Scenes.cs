@@ -205,7 +205,7 @@ public static class Scenes {
 			stop.level5car = car;
 			break;
 		case 6:
-			var captive = Character ("hostage", group, "Untagged", new Vector3 (1, 0, 40), 1, new Vector3 (-10, 0, 40));
+			var captive = Character ("hostage", group, "Untagged", new Vector3 (-9, 0, 40), 1, new Vector3 (5, 0, 40));
 			captive.GetComponent<splineMove> ().enabled = false;
 			target.GetComponent<splineMove> ().enabled = false;
 			var holder = captive.AddComponent<hostage> ();
@@ -337,7 +337,7 @@ public static class Scenes {
 
 	static GameObject At (string name, GameObject parent, float x, float y, float z) {
 		var o = Obj (name, parent);
-		o.transform.position = new Vector3 (x, y, z);
+		o.transform.localPosition = new Vector3 (x, y, z);
 		return o;
 	}
 

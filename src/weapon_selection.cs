@@ -388,8 +388,8 @@ public class weapon_selection : MonoBehaviour {
 			// On the AdMob path the 500 coins are added right after the show call, without waiting
 			// for a result, so the reward does not depend on the video being watched to the end.
 			PlayerPrefs.SetInt ("cash", PlayerPrefs.GetInt ("cash") + 500);
-			gunssss.SetActive (true);
 			noads_available_close ();
+			gunssss.SetActive (true);
 		}
 		else
 		{

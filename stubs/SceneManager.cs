@@ -11,7 +11,8 @@ namespace UnityEngine.SceneManagement {
 
 	public static class SceneManager {
 		public static readonly Dictionary<string, Action> builders = new Dictionary<string, Action> ();
-		static string active, next;
+		static string active;
+		internal static string next;
 
 		public static Scene GetActiveScene () { return new Scene { name = active }; }
 		public static void LoadScene (string sceneName) { next = sceneName; }

@@ -18,13 +18,15 @@ public class GunHanddle : MonoBehaviour {
 	}
 	/// <summary>
 	/// The fire button: a ray along the camera; on a hit, OnHit goes to the hit collider's object,
-	/// the hit point moves there and the bullet, which flies to the hit point, leaves the camera.
+	/// the hit point moves there, on the hit object, and the bullet, which flies to the hit point,
+	/// leaves the camera.
 	/// </summary>
 	public void Shoot () {
 		Gunshoot = true;
 		RaycastHit hit;
 		if (Physics.Raycast (playerCamera.transform.position, playerCamera.transform.forward, out hit)) {
 			hit.collider.gameObject.SendMessage ("OnHit");
+			hitPoint.SetParent (hit.transform);
 			hitPoint.position = hit.point;
 			bullet.transform.position = playerCamera.transform.position;
 			bullet.SetActive (true);

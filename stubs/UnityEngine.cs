@@ -242,6 +242,7 @@ namespace UnityEngine {
 				Kill (o);
 			}
 			errors.Clear ();
+			SceneManager.next = null;
 			quit = false;
 			Time.timeScale = 1;
 			Input.keyUp = KeyCode.None;

@@ -1,3 +1,5 @@
+using System;
+using System.IO;
 using System.Linq;
 using admob;
 using Heyzap;
@@ -48,6 +50,25 @@ public abstract class Play {
 	}
 	protected static string Scene () {
 		return SceneManager.GetActiveScene ().name;
+	}
+	/// <summary>What the game prints while the action runs: logs, ad calls, addresses.</summary>
+	protected static string Output (Action action) {
+		var saved = Console.Out;
+		var printed = new StringWriter ();
+		Console.SetOut (printed);
+		try {
+			action ();
+		} finally {
+			Console.SetOut (saved);
+		}
+		return printed.ToString ();
+	}
+	/// <summary>The splash (which keeps the ad counters), then mission n, played for a second.</summary>
+	protected static void StartMission (int n) {
+		Load ("splash");
+		GameScene_controller.levelplaying = n;
+		Load ("gamescene");
+		Engine.Play (1);
 	}
 	protected static void NoErrors () {
 		Assert.Empty (Engine.errors);
