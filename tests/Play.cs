@@ -70,6 +70,9 @@ public abstract class Play {
 		Load ("gamescene");
 		Engine.Play (1);
 	}
+	protected static GameScene_controller Game () {
+		return Engine.objects.Select (o => o.GetComponent<GameScene_controller> ()).First (c => c != null);
+	}
 	protected static void NoErrors () {
 		Assert.Empty (Engine.errors);
 	}
