@@ -102,7 +102,7 @@ public static class Program {
 			return "\"" + text.text + "\"";
 		case Image image:
 			bool plain = image.sprite == null && image.color.ToString () == "white" && image.fillAmount == 1;
-			return plain ? null : "image " + image.sprite?.name + " " + image.color + " fill " + image.fillAmount.ToString ("0.##", CultureInfo.InvariantCulture);
+			return plain ? null : "image" + (image.sprite == null ? "" : " " + image.sprite.name) + " " + image.color + " fill " + image.fillAmount.ToString ("0.##", CultureInfo.InvariantCulture);
 		case Slider slider:
 			return "slider " + slider.value.ToString ("0.##", CultureInfo.InvariantCulture);
 		case Button button:

@@ -138,6 +138,11 @@ public static class Scenes {
 			game.sniperposition[n - 1] = At ("sniperposition" + n, null, n - 5, 8, 0);
 			game.levelofevets[n - 1] = Mission (n, game, eye.transform);
 		}
+		var stats = game.statspanel = Obj ("statspanel", game.gameObject, false);
+		game.heads = Add<Text> ("heads", stats);
+		game.enes = Add<Text> ("enes", stats);
+		game.lebou = Add<Text> ("lebou", stats);
+		game.totalbon = Add<Text> ("totalbon", stats);
 		Fill (zooming);
 		Fill (game);
 
@@ -242,6 +247,8 @@ public static class Scenes {
 			guard.Pos1 = At ("cover1", group, -10, 0, 37);
 			guard.Pos2 = At ("cover2", group, -6, 0, 37);
 			guard.Pos3 = At ("cover3", group, -2, 0, 37);
+			// The third cover's windows run to 45 s, where the cycle starts again.
+			guard.changePosition3 = 45;
 			guard.hb = target.transform.GetChild (1).GetComponent<Hit_Body> ();
 			guard.target = eye;
 			guard.fpscamera = eye.GetComponent<Camera> ();

@@ -353,7 +353,7 @@ public class GameScene_controller : MonoBehaviour {
 		yield return new WaitForSeconds (4);
 		// Unlocks the next level only when this mission is the highest unlocked one, so replaying
 		// an earlier mission does not raise the count.
-		if (levelplaying >= PlayerPrefs.GetInt ("levels")) {
+		if (levelplaying > PlayerPrefs.GetInt ("levels")) {
 			PlayerPrefs.SetInt ("levels", PlayerPrefs.GetInt ("levels") + 1);
 		
 		}

@@ -95,8 +95,8 @@ public class MissionTests : Play {
 	}
 
 	[Theory]
-	[InlineData (3, 3, 4)]
-	[InlineData (1, 3, 3)]
+	[InlineData (4, 3, 4)]
+	[InlineData (3, 3, 3)]
 	public void OnlyTheHighestUnlockedMissionUnlocksAnotherAndAHeadshotPaysOneMore (int mission, int levels, int after) {
 		PlayerPrefs.SetInt ("levels", levels);
 		StartMission (mission);
@@ -311,6 +311,8 @@ public class MissionTests : Play {
 		Engine.Play (14);
 		Assert.Equal (At ("cover2"), At ("target"));
 		Assert.True (Shows ("redarrow") && !Shows ("greenarrow"));
+		Engine.Play (14);
+		Assert.Equal (At ("cover3"), At ("target"));
 	}
 
 	[Fact]
