@@ -42,7 +42,10 @@ public static class Program {
 			slider.value = float.Parse (words[2], CultureInfo.InvariantCulture);
 			break;
 		case "key":
-			Input.keyUp = KeyCode.Escape;
+			if (!Enum.TryParse (name, out Input.keyUp)) {
+				Console.WriteLine ("no such key: " + name);
+				return;
+			}
 			break;
 		case "aim":
 			var gun = Engine.objects.Select (o => o.GetComponent<GunHanddle> ()).FirstOrDefault (g => g != null);

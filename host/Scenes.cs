@@ -38,7 +38,8 @@ public static class Scenes {
 		Btn ("quit", menu.quitpanel, menu.quit);
 		Btn ("later", menu.quitpanel, menu.later);
 		Links (null, menu.rate_us, menu.More_by_us, menu.privacy_policy);
-		AdButtons ("ads", null, menu.adspanel, menu.noadsavailable, menu.adspanel_open, menu.ViewAd, menu.noads_available_close);
+		Btn ("ads", null, menu.adspanel_open);
+		AdButtons (menu.adspanel, menu.noadsavailable, menu.ViewAd, menu.noads_available_close);
 		SettingsPanel (menu.Setting_panel, menu.setting_back);
 	}
 
@@ -74,7 +75,8 @@ public static class Scenes {
 		Fill (shop);
 		Btn ("back", null, shop.back);
 		// The no-ads close button also brings the gun screen back, which noads_available_close hides.
-		AdButtons ("ads", null, shop.adspanel, shop.noadsavailable, shop.adspanel_open, shop.ViewAd, () => {
+		Btn ("ads", null, shop.adspanel_open);
+		AdButtons (shop.adspanel, shop.noadsavailable, shop.ViewAd, () => {
 			shop.noads_available_close ();
 			guns.SetActive (true);
 		});
@@ -100,7 +102,8 @@ public static class Scenes {
 		Btn ("start", null, select.moveforward);
 		Btn ("back", null, select.back);
 		Fill (select);
-		AdButtons ("ads", null, select.adspanel, select.noadsavailable, select.adspanel_open, select.ViewAd, select.noads_available_close);
+		Btn ("ads", null, select.adspanel_open);
+		AdButtons (select.adspanel, select.noadsavailable, select.ViewAd, select.noads_available_close);
 	}
 
 	static void GameScene () {
@@ -143,6 +146,7 @@ public static class Scenes {
 		game.enes = Add<Text> ("enes", stats);
 		game.lebou = Add<Text> ("lebou", stats);
 		game.totalbon = Add<Text> ("totalbon", stats);
+		game.doubleyour_reward = Btn ("double_reward", stats, game.adspanel_open).gameObject;
 		Fill (zooming);
 		Fill (game);
 
@@ -154,7 +158,7 @@ public static class Scenes {
 			Btn ("main_menu", panel, game.backtomain);
 		}
 		Btn ("next", game.statspanel, game.next);
-		game.doubleyour_reward = AdButtons ("double_reward", game.statspanel, game.adspanel, game.noadsavailable, game.adspanel_open, game.ViewAd, game.noads_available_close);
+		AdButtons (game.adspanel, game.noadsavailable, game.ViewAd, game.noads_available_close);
 		SettingsPanel (game.settingpanel, game.settingback);
 	}
 
@@ -313,11 +317,10 @@ public static class Scenes {
 		Btn ("settings_back", panel, back);
 	}
 
-	static GameObject AdButtons (string opener, GameObject parent, GameObject adspanel, GameObject noadsavailable, Action open, Action<string> view, Action close) {
+	static void AdButtons (GameObject adspanel, GameObject noadsavailable, Action<string> view, Action close) {
 		Btn ("watch", adspanel, () => view ("rewardedVideo"));
 		Btn ("close", adspanel, close);
 		Btn ("close", noadsavailable, close);
-		return Btn (opener, parent, open).gameObject;
 	}
 
 	static void Links (GameObject parent, Action rate, Action more, Action privacy) {
