@@ -14,21 +14,21 @@ namespace DG.Tweening {
 
 		/// <summary>Plays each DOTweenAnimation of this object that has the id.</summary>
 		public void DOPlayAllById (string id) {
-			foreach (var tween in gameObject.GetComponents<DOTweenAnimation> ()) {
-				if (tween.id == id) {
-					tween.Play ();
-				}
-			}
+			PlayById (id, false);
 		}
 		/// <summary>Puts the object back where the tween first started, then plays it.</summary>
 		public void DORestartById (string id) {
+			PlayById (id, true);
+		}
+		void PlayById (string id, bool restart) {
 			foreach (var tween in gameObject.GetComponents<DOTweenAnimation> ()) {
-				if (tween.id == id) {
-					if (tween.played) {
-						transform.localPosition = tween.origin;
-					}
-					tween.Play ();
+				if (tween.id != id) {
+					continue;
 				}
+				if (restart && tween.played) {
+					transform.localPosition = tween.origin;
+				}
+				tween.Play ();
 			}
 		}
 		void Play () {
