@@ -136,6 +136,10 @@ public class weapon_selection : MonoBehaviour {
 
 	public void select_gunpanel(int b)
 	{
+		for (int i = 0; i < 4; i++) {
+			gun_models [i].SetActive (i == b);
+			panelsfull [i].SetActive (i == b);
+		}
 	}
 	public void equip_gun(int c)
 	{

@@ -32,6 +32,15 @@ public class ScreenTests : Play {
 		NoErrors ();
 	}
 
+	[Fact]
+	public void AGunButtonShowsOnlyThatGunsModelAndPanel () {
+		Load ("weapon_selection");
+		Do ("click gun2");
+		Assert.True (Shows ("model2") && Shows ("panel2") && !Shows ("model0") && !Shows ("panel0"));
+		Do ("click gun0");
+		Assert.True (Shows ("model0") && Shows ("panel0") && !Shows ("model2") && !Shows ("panel2"));
+	}
+
 	[Theory]
 	[InlineData (1, 1999, 2000)]
 	[InlineData (2, 4999, 5000)]
