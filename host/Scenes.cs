@@ -74,8 +74,8 @@ public static class Scenes {
 		shop.not_enoughcash = notEnough.gameObject;
 		Fill (shop);
 		Btn ("back", null, shop.back);
-		// The no-ads close button also brings the gun screen back, which noads_available_close hides.
 		Btn ("ads", null, shop.adspanel_open);
+		// The no-ads close button also brings the gun screen back, which noads_available_close hides.
 		AdButtons (shop.adspanel, shop.noadsavailable, shop.ViewAd, () => {
 			shop.noads_available_close ();
 			guns.SetActive (true);
