@@ -235,15 +235,13 @@ public static class Scenes {
 			policeman.AddComponent<Collider> ();
 			var briefcase1 = Obj ("briefcase1", policeman);
 			var briefcase2 = Obj ("briefcase2", target, false);
-			foreach (var meet in new[] { Obj ("meet_policeman", group), Obj ("meet_target", group) }) {
-				meet.transform.position = meet.name == "meet_target" ? new Vector3 (-2, 1, 40) : new Vector3 (2, 0, 42);
-				meet.AddComponent<Collider> ();
-				var handover = Fill (meet.AddComponent<enemybaheviourlevel9> ());
-				handover.enemy9policeman1 = policeman;
-				handover.level9enemy = target;
-				handover.breifcase1 = briefcase1;
-				handover.breifcase2 = briefcase2;
-			}
+			var meet = At ("meet", group, 6, 0.5f, 41);
+			meet.AddComponent<Collider> ().radius = 1.5f;
+			var handover = Fill (meet.AddComponent<enemybaheviourlevel9> ());
+			handover.enemy9policeman1 = policeman;
+			handover.level9enemy = target;
+			handover.breifcase1 = briefcase1;
+			handover.breifcase2 = briefcase2;
 			break;
 		case 10:
 			var guard = target.AddComponent<EnemyPositioning> ();
@@ -251,8 +249,6 @@ public static class Scenes {
 			guard.Pos1 = At ("cover1", group, -10, 0, 37);
 			guard.Pos2 = At ("cover2", group, -6, 0, 37);
 			guard.Pos3 = At ("cover3", group, -2, 0, 37);
-			// The third cover's windows run to 45 s, where the cycle starts again.
-			guard.changePosition3 = 45;
 			guard.hb = target.transform.GetChild (1).GetComponent<Hit_Body> ();
 			guard.target = eye;
 			guard.fpscamera = eye.GetComponent<Camera> ();

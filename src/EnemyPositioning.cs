@@ -23,7 +23,7 @@ public class EnemyPositioning : MonoBehaviour {
     //it will change the time
 	public float changePosition1 = 15f;
     public float changePosition2 = 30f;
-    public float changePosition3 = 30f;
+    public float changePosition3 = 45f;
     //animation
 	public RuntimeAnimatorController run;
 	public RuntimeAnimatorController fire;

@@ -54,14 +54,14 @@ public class enemybaheviourlevel9 : MonoBehaviour {
             StartCoroutine(breifcaseChange());
         }
 
-        // Unlike the civilian branch, this has no one-shot guard, but the object is destroyed
-        // right after.
+        // Unlike the civilian branch, this has no one-shot guard, but the collider is switched
+        // off right after, so a running briefcase change still completes.
         if (col.gameObject.tag == "Enemy")
         {
             andyajj2 = false;
             level9enemy.gameObject.GetComponent<Animator>().runtimeAnimatorController = moveidle;
             level9enemy.gameObject.GetComponent<SWS.splineMove>().ChangeSpeed(0.0001f);
-            Destroy(this.gameObject);
+            GetComponent<Collider>().enabled = false;
         }
     }
 }

@@ -274,7 +274,7 @@ public class MissionTests : Play {
 	[Fact]
 	public void MissionNinesBriefcaseChangesHandsUnlessTheShotComesFirst () {
 		StartMission (9);
-		Engine.Play (15);
+		Engine.Play (11);
 		Assert.True (Shows ("briefcase1") && !Shows ("briefcase2"));
 		var waiting = At ("target");
 		Engine.Play (2);
@@ -313,6 +313,8 @@ public class MissionTests : Play {
 		Assert.True (Shows ("redarrow") && !Shows ("greenarrow"));
 		Engine.Play (14);
 		Assert.Equal (At ("cover3"), At ("target"));
+		Engine.Play (20);
+		Assert.Equal (At ("cover1"), At ("target"));
 	}
 
 	[Fact]
