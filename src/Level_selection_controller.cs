@@ -168,8 +168,8 @@ public class Level_selection_controller : MonoBehaviour {
 	public void mode(string modetype){
 		modetobePlayed = modetype;
 	}
-	public void levelselectingButton(int a){
-		GameScene_controller.levelplaying = a;
+	public void levelselectingButton(int level){
+		GameScene_controller.levelplaying = level;
 		levlelclickmusic.Play ();
 		switch (modetobePlayed) {
 		case "eventmode":

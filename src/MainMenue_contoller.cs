@@ -13,8 +13,8 @@ public class MainMenue_contoller : MonoBehaviour {
 	public static int Mode_Selected;
 	public GameObject adspanel;
 	public GameObject noadsavailable;
-	public void mode_Selections(int a){
-		Mode_Selected = a;
+	public void mode_Selections(int mode){
+		Mode_Selected = mode;
 	}
 	// Use this for initialization
 	void Start () {

@@ -134,19 +134,19 @@ public class weapon_selection : MonoBehaviour {
 
 	}
 
-	public void select_gunpanel(int b)
+	public void select_gunpanel(int gun)
 	{
 		for (int i = 0; i < 4; i++) {
-			gun_models [i].SetActive (i == b);
-			panelsfull [i].SetActive (i == b);
+			gun_models [i].SetActive (i == gun);
+			panelsfull [i].SetActive (i == gun);
 		}
 	}
-	public void equip_gun(int c)
+	public void equip_gun(int gun)
 	{
 		
 		// Each case writes the choice to PlayerPrefs before updating the UI, so the selection
 		// persists even if the scene is left right away. Values outside 0 to 3 do nothing.
-		switch (c) {
+		switch (gun) {
 		case 0:
 			PlayerPrefs.SetInt ("playGun", 0);
 			equiped [0].SetActive (true);
@@ -219,12 +219,12 @@ public class weapon_selection : MonoBehaviour {
 	}
 
 		}
-	public void buy(int a){
+	public void buy(int gun){
 		
 		// Purchase numbers 1 to 3 map to prices 2000, 5000 and 7000. For example, 5200 coins
 		// buying gun 2 leaves 200. Cash is only checked against the price, so a balance can never
 		// go negative here.
-		switch (a) {
+		switch (gun) {
 		case 1:
 			// The balance is checked and deducted in two separate PlayerPrefs reads; nothing else
 			// writes "cash" between them on the main thread.
