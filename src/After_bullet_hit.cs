@@ -22,7 +22,7 @@ public class After_bullet_hit : MonoBehaviour {
     /// Guards the head and body branches so only one of them runs per bullet, even if both
     /// colliders are entered.
     /// </summary>
-    bool aikbarchalbhai;
+    bool hitHandled;
     void Start () {
         bullet_will_follow = false;
 	}
@@ -48,9 +48,9 @@ public class After_bullet_hit : MonoBehaviour {
             Time.timeScale = 1;
             // Head colliders carry Hit_Head and body colliders carry Hit_Body; the matching
             // component's parent holds the Animator to switch.
-            if (col.transform.GetComponent<Hit_Head>() != null && !aikbarchalbhai)
+            if (col.transform.GetComponent<Hit_Head>() != null && !hitHandled)
             {
-                aikbarchalbhai = true;
+                hitHandled = true;
                 idletorun.sahi_hit = false;
                 GunHanddle.Gunshoot = false;
                 idletorun.audiancerunagain = true;
@@ -62,10 +62,10 @@ public class After_bullet_hit : MonoBehaviour {
                 StartCoroutine(cam_back());
             
             }
-            if (col.transform.GetComponent<Hit_Body>() != null && !aikbarchalbhai)
+            if (col.transform.GetComponent<Hit_Body>() != null && !hitHandled)
             {
                 idletorun.sahi_hit = false;
-                aikbarchalbhai = true;
+                hitHandled = true;
                 GunHanddle.Gunshoot = false;
                 idletorun.audiancerunagain = true;
                 col.transform.GetComponent<Hit_Body>().parent.gameObject.GetComponent<Animator>().enabled = true;
