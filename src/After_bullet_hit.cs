@@ -41,7 +41,7 @@ public class After_bullet_hit : MonoBehaviour {
                 GameScene_controller.headshotcontroling = true;
             }
             parent.transform.GetChild(0).gameObject.GetComponent<MeshRenderer>().enabled = false;
-            parent.gameObject.GetComponent<TrailRenderer>().enabled = false;
+            parent.GetComponent<TrailRenderer>().enabled = false;
             cameraas.GetComponent<CameraShake>().enabled = true;
             bloood_effects.SetActive(true);
             // Restores normal speed after the slow-motion flight that bulletGo set up.
@@ -54,10 +54,10 @@ public class After_bullet_hit : MonoBehaviour {
                 idletorun.sahi_hit = false;
                 GunHanddle.Gunshoot = false;
                 idletorun.audiancerunagain = true;
-                col.transform.GetComponent<Hit_Head>().parent.gameObject.GetComponent<Animator>().enabled = true;
+                col.transform.GetComponent<Hit_Head>().parent.GetComponent<Animator>().enabled = true;
                 Time.timeScale = 1;
                 gameObject.GetComponent<AudioSource>().Play();
-                col.transform.GetComponent<Hit_Head>().parent.gameObject.GetComponent<Animator>().runtimeAnimatorController = death;
+                col.transform.GetComponent<Hit_Head>().parent.GetComponent<Animator>().runtimeAnimatorController = death;
                 GameScene_controller.complete = true;
                 StartCoroutine(cam_back());
             
@@ -68,9 +68,9 @@ public class After_bullet_hit : MonoBehaviour {
                 hitHandled = true;
                 GunHanddle.Gunshoot = false;
                 idletorun.audiancerunagain = true;
-                col.transform.GetComponent<Hit_Body>().parent.gameObject.GetComponent<Animator>().enabled = true;
+                col.transform.GetComponent<Hit_Body>().parent.GetComponent<Animator>().enabled = true;
                 gameObject.GetComponent<AudioSource>().Play();
-                col.transform.GetComponent<Hit_Body>().parent.gameObject.GetComponent<Animator>().runtimeAnimatorController = death;
+                col.transform.GetComponent<Hit_Body>().parent.GetComponent<Animator>().runtimeAnimatorController = death;
                 Time.timeScale = 1;
                 GameScene_controller.complete = true;
                 StartCoroutine(cam_back());

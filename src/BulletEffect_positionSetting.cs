@@ -17,6 +17,6 @@ public class BulletEffect_positionSetting : MonoBehaviour {
 	}
 	
 	void Update () {
-       gameObject.transform.position= assign_point.transform.position;
+       gameObject.transform.position= assign_point.position;
 	}
 }

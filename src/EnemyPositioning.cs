@@ -96,7 +96,7 @@ void Start(){
                 // so the crouch window shrinks if reaching Pos1 takes long.
                 if (timer < 3f)
                 {
-                    transform.LookAt(target.transform.position);
+                    transform.LookAt(target.position);
                     shooting_controlling_bol = true;
                     forwhile = false;
                     trial.SetActive(false);
@@ -105,7 +105,7 @@ void Start(){
                 }
                 else if (timer > 3f && timer< 12f)
                 {
-                    transform.LookAt(target.transform.position);
+                    transform.LookAt(target.position);
                     // shooting_controlling_bol is cleared by firing(), so a burst starts only once
                     // per window until another branch resets it.
                     if (shooting_controlling_bol)
@@ -119,7 +119,7 @@ void Start(){
                 else if (timer >= 12f)
                 {
                     shooting_controlling_bol = true;
-                    transform.LookAt(target.transform.position);
+                    transform.LookAt(target.position);
                     forwhile = false;
                     trial.SetActive(false);
                     gameObject.GetComponent<AudioSource>().enabled = false;
@@ -146,7 +146,7 @@ void Start(){
                 if (timer < 19f)
                 {
                     shooting_controlling_bol = true;
-                    transform.LookAt(target.transform.position);
+                    transform.LookAt(target.position);
                     forwhile = false;
                     trial.SetActive(false);
                     gameObject.GetComponent<AudioSource>().enabled = false;
@@ -154,7 +154,7 @@ void Start(){
                 }
                 else if (timer > 20 && timer < 27f)
                 {
-                    transform.LookAt(target.transform.position);
+                    transform.LookAt(target.position);
                     if (shooting_controlling_bol)
                     {
                         forwhile = true;
@@ -165,7 +165,7 @@ void Start(){
                 else if (timer >= 27f)
                 {
                     shooting_controlling_bol = true;
-                    transform.LookAt(target.transform.position);
+                    transform.LookAt(target.position);
                     forwhile = false;
                     trial.SetActive(false);
                     gameObject.GetComponent<AudioSource>().enabled = false;
@@ -192,7 +192,7 @@ void Start(){
                 if (timer < 38f)
                 {
                     shooting_controlling_bol = true;
-                    transform.LookAt(target.transform.position);
+                    transform.LookAt(target.position);
                     forwhile = false;
                     trial.SetActive(false);
                     gameObject.GetComponent<AudioSource>().enabled = false;
@@ -201,7 +201,7 @@ void Start(){
 
                 else if (timer >= 38f && timer < 42f)
                 {
-                    transform.LookAt(target.transform.position);
+                    transform.LookAt(target.position);
                     if (shooting_controlling_bol)
                     {
                         forwhile = true;
@@ -214,7 +214,7 @@ void Start(){
                 {
                     
                     shooting_controlling_bol = true;
-                    transform.LookAt(target.transform.position);
+                    transform.LookAt(target.position);
                     forwhile = false;
                     trial.SetActive(false);
                     gameObject.GetComponent<AudioSource>().enabled = false;
@@ -272,7 +272,7 @@ void Start(){
                
                 // Each hit widens the field of view by 3 degrees, and nothing here narrows it
                 // again.
-                fpscamera.GetComponent<Camera>().fieldOfView = fpscamera.GetComponent<Camera>().fieldOfView + 3;
+                fpscamera.fieldOfView = fpscamera.fieldOfView + 3;
 
                 painimage.SetActive(true);
                 StartCoroutine(painscreen());

@@ -32,7 +32,7 @@ public class GunZoming : MonoBehaviour {
 	
 	void Start () {
 		lastvalueScroll = 0;
-		lastvalueScroll =  scroll.GetComponent<Slider>().value;
+		lastvalueScroll =  scroll.value;
 	}
 	
 
@@ -48,7 +48,7 @@ public class GunZoming : MonoBehaviour {
 		
 		// Records the slider value every frame, so by the time zooo compares against it, it may
 		// already equal the new value and the else branch zooms out.
-		lastvalueScroll = scroll.GetComponent<Slider>().value;
+		lastvalueScroll = scroll.value;
 		// Calls Holdbreath(0) every frame.
 		FPSmotor.Holdbreath(0);
 	}
@@ -58,15 +58,15 @@ public class GunZoming : MonoBehaviour {
 	/// Any move that does not raise the slider, equal included, counts as zoom out.
 	/// </summary>
 	public void zooo () {
-		if (scroll.GetComponent<Slider>().value > lastvalueScroll) {
+		if (scroll.value > lastvalueScroll) {
 			
 			gunHanddle.ZoomAdjust(1);
-			lastvalueScroll = scroll.GetComponent<Slider>().value;
+			lastvalueScroll = scroll.value;
 		}
 		else
 		{
 			gunHanddle.ZoomAdjust(-1);
-			lastvalueScroll = scroll.GetComponent<Slider>().value;
+			lastvalueScroll = scroll.value;
 		}
 	}
 	
@@ -74,7 +74,7 @@ public class GunZoming : MonoBehaviour {
 	{
 		// A slider at 0 or below means unscoped: the scope is hidden and delayMouse goes back to 4
 		// from the scoped 20.
-		if(scroll.GetComponent<Slider>().value <= 0)
+		if(scroll.value <= 0)
 		{
 			fpsss.delayMouse = 4;
 			gunZooom.Zooming = false;

@@ -40,8 +40,8 @@ public class detectingcollisions : MonoBehaviour {
 
         if (GameScene_controller.levelplaying == 8 && col.gameObject.tag == "Civilian")
         {
-            level8enemy.gameObject.GetComponent<Animator>().runtimeAnimatorController = shoot;
-            level8enemy.gameObject.GetComponent<AudioSource>().enabled = true;
+            level8enemy.GetComponent<Animator>().runtimeAnimatorController = shoot;
+            level8enemy.GetComponent<AudioSource>().enabled = true;
             col.gameObject.GetComponent<Animator>().runtimeAnimatorController = death;
             GameScene_controller.death = true;
         }
@@ -61,6 +61,6 @@ public class detectingcollisions : MonoBehaviour {
         level5enemy.SetActive(true);
         yield return new WaitForSeconds(2);
      
-        level5car.gameObject.GetComponent<SWS.splineMove>().ChangeSpeed(5);
+        level5car.GetComponent<SWS.splineMove>().ChangeSpeed(5);
     }
 }

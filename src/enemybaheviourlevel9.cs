@@ -24,10 +24,10 @@ public class enemybaheviourlevel9 : MonoBehaviour {
         yield return new WaitForSeconds(8);
         breifcase1.SetActive(false);
         breifcase2.SetActive(true);
-        enemy9policeman1.gameObject.GetComponent<SWS.splineMove>().ChangeSpeed(2);
-        enemy9policeman1.gameObject.GetComponent<Animator>().runtimeAnimatorController = walking;
-        level9enemy.gameObject.GetComponent<SWS.splineMove>().ChangeSpeed(1);
-        level9enemy.gameObject.GetComponent<Animator>().runtimeAnimatorController = walking;
+        enemy9policeman1.GetComponent<SWS.splineMove>().ChangeSpeed(2);
+        enemy9policeman1.GetComponent<Animator>().runtimeAnimatorController = walking;
+        level9enemy.GetComponent<SWS.splineMove>().ChangeSpeed(1);
+        level9enemy.GetComponent<Animator>().runtimeAnimatorController = walking;
     }
 
     void Start()
@@ -49,8 +49,8 @@ public class enemybaheviourlevel9 : MonoBehaviour {
         if (col.gameObject.tag == "Civilian" && andyajj)
         {
             andyajj = false;
-            enemy9policeman1.gameObject.GetComponent<Animator>().runtimeAnimatorController = moveidle;
-            enemy9policeman1.gameObject.GetComponent<SWS.splineMove>().ChangeSpeed(0.0001f);
+            enemy9policeman1.GetComponent<Animator>().runtimeAnimatorController = moveidle;
+            enemy9policeman1.GetComponent<SWS.splineMove>().ChangeSpeed(0.0001f);
             StartCoroutine(breifcaseChange());
         }
 
@@ -59,8 +59,8 @@ public class enemybaheviourlevel9 : MonoBehaviour {
         if (col.gameObject.tag == "Enemy")
         {
             andyajj2 = false;
-            level9enemy.gameObject.GetComponent<Animator>().runtimeAnimatorController = moveidle;
-            level9enemy.gameObject.GetComponent<SWS.splineMove>().ChangeSpeed(0.0001f);
+            level9enemy.GetComponent<Animator>().runtimeAnimatorController = moveidle;
+            level9enemy.GetComponent<SWS.splineMove>().ChangeSpeed(0.0001f);
             GetComponent<Collider>().enabled = false;
         }
     }

@@ -29,7 +29,6 @@ namespace UnityEngine {
 		internal bool kept;
 		internal readonly List<Component> components = new List<Component> ();
 		public Transform transform { get; }
-		public GameObject gameObject { get { return this; } }
 
 		public GameObject (string name) {
 			this.name = name;
