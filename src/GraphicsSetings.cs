@@ -64,15 +64,15 @@ public class GraphicsSetings : MonoBehaviour {
 		// system memory suggests LOW, even when the other value is large.
 		if(((SystemInfo.graphicsMemorySize >= 0 && SystemInfo.graphicsMemorySize <= 256) || SystemInfo.systemMemorySize >= 0 && SystemInfo.systemMemorySize <= 1024))
 		{
-			RecomendedSettings.text = string.Format("LOW ");
+			RecomendedSettings.text = "LOW ";
 		}
 		else if((SystemInfo.graphicsMemorySize > 256 && SystemInfo.graphicsMemorySize <= 512) || SystemInfo.systemMemorySize > 1024 &&SystemInfo.systemMemorySize <= 2048)
 		{
-			RecomendedSettings.text = string.Format("MEDIUM ");
+			RecomendedSettings.text = "MEDIUM ";
 		}
 		else if(SystemInfo.graphicsMemorySize > 512 || SystemInfo.systemMemorySize > 2048)
 		{
-			RecomendedSettings.text = string.Format("HIGH");
+			RecomendedSettings.text = "HIGH";
 		}
 	}
 	

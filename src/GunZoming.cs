@@ -31,8 +31,7 @@ public class GunZoming : MonoBehaviour {
 	// Use this for initialization
 	
 	void Start () {
-		lastvalueScroll = 0;
-		lastvalueScroll =  scroll.value;
+		lastvalueScroll = scroll.value;
 	}
 	
 
