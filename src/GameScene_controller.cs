@@ -521,7 +521,7 @@ public class GameScene_controller : MonoBehaviour {
 	/// Unity Ads rewarded result: only a finished view pays the 500 coins; a skip pays nothing and
 	/// a failure shows the no-ads panel.
 	/// </summary>
-	void AdCallbackhanler(ShowResult result){
+	void AdCallbackHandler(ShowResult result){
 		switch (result) {
 
 		case ShowResult.Finished:
@@ -551,7 +551,7 @@ public class GameScene_controller : MonoBehaviour {
 		// The zone argument is always replaced, so every caller gets the rewardedVideo placement.
 		zone = "rewardedVideo";
 		ShowOptions options = new ShowOptions {
-			resultCallback = AdCallbackhanler
+			resultCallback = AdCallbackHandler
 		};
 
 		if (Advertisement.IsReady (zone)) {

@@ -246,7 +246,7 @@ public class Level_selection_controller : MonoBehaviour {
 	}
 	// ADS
  
-	void AdCallbackhanler(ShowResult result){
+	void AdCallbackHandler(ShowResult result){
 		switch (result) {
 		case ShowResult.Finished:
 			Debug.Log ("Ad Finished. Rewarding player...");
@@ -266,7 +266,7 @@ public class Level_selection_controller : MonoBehaviour {
 	public void ViewAd(string zone){
 		zone = "rewardedVideo";
 		ShowOptions options = new ShowOptions();
-		options.resultCallback = AdCallbackhanler;
+		options.resultCallback = AdCallbackHandler;
 		if (Advertisement.IsReady(zone))
 		{
 			Advertisement.Show(zone, options);

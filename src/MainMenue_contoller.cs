@@ -84,7 +84,7 @@ public class MainMenue_contoller : MonoBehaviour {
 	}
 
 	// ADS
-	void AdCallbackhanler(ShowResult result){
+	void AdCallbackHandler(ShowResult result){
 		switch (result) {
 		case ShowResult.Finished:
 			Debug.Log ("Ad Finished. Rewarding player...");
@@ -104,7 +104,7 @@ public class MainMenue_contoller : MonoBehaviour {
 	public void ViewAd(string zone){
 		zone = "rewardedVideo";
 		ShowOptions options = new ShowOptions();
-		options.resultCallback = AdCallbackhanler;
+		options.resultCallback = AdCallbackHandler;
 
 		if (Advertisement.IsReady(zone))
 		{

@@ -349,7 +349,7 @@ public class weapon_selection : MonoBehaviour {
 	public void back(){
 		SceneManager.LoadScene ("mainmenue");
 	}
-	private void AdCallbackhanler(ShowResult result)
+	private void AdCallbackHandler(ShowResult result)
 	{
 		switch (result) 
 		{
@@ -382,7 +382,7 @@ public class weapon_selection : MonoBehaviour {
 		var options = new ShowOptions();
 		// The callback is only used by Advertisement.Show; the AdMob branch below never reaches
 		// it.
-		options.resultCallback = AdCallbackhanler;
+		options.resultCallback = AdCallbackHandler;
 		if (Advertisement.IsReady(zone))
 		{
 			Advertisement.Show(zone, options);
